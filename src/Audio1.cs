@@ -1,0 +1,100 @@
+using UnityEngine;
+using System.IO;
+
+namespace AudioPlayer1
+{
+    /// <summary>
+    /// Created anew each time the flight scene loads, not once per game session.
+    /// </summary>
+    [KSPAddon(KSPAddon.Startup.Flight, false)]
+    public class Audio1 : MonoBehaviour
+    {
+        private AudioSource source;
+        private int position = 0;
+        private const int samplerate = 44100;
+        private byte[] Audio1Data;
+
+        public void Start()
+        {
+            string debugFilePath = Path.Combine(KSPUtil.ApplicationRootPath, "Almajara/MiscConfigs/storyshenanigans/Gotoahmar.raw");
+            Audio1Data = File.ReadAllBytes(debugFilePath);
+
+            // One byte is one mono sample, so the clip length in samples equals the file's byte
+            // count. Because streaming is off, Unity fills the whole clip through OnAudioRead up
+            // front.
+            AudioClip clip = AudioClip.Create("Sound", Audio1Data.Length, 1, samplerate, false, OnAudioRead, OnAudioSetPosition);
+
+            source = gameObject.AddComponent<AudioSource>();
+            source.clip = clip;
+            source.loop = true;
+            source.Play();
+        }
+
+        void OnAudioRead(float[] data)
+        {
+            for (int i = 0; i < data.Length; ++i)
+            {
+                // The modulo wraps the read index back to the file start.
+                data[i] = ((float)Audio1Data[position % Audio1Data.Length]) / 128f;
+                position++;
+            }
+        }
+
+        void OnAudioSetPosition(int newPosition)
+        {
+            // Unity calls this when playback seeks or loops, so later reads resume from that
+            // sample.
+            position = newPosition;
+        }
+        public void FixedUpdate()
+        {
+            CelestialBody closestBody = null;
+            // If several bodies share the name, the last one wins. If none matches, the method
+            // returns early.
+            foreach (CelestialBody body in FlightGlobals.Bodies)
+            {
+                if (body.name == "Saheb")
+                {
+                    closestBody = body;
+                }
+
+            }
+            if (closestBody != null)
+            {
+                double lat1 = 63.0950012073209;
+                double lng1 = -90.0799971745093;
+                double h1 = 2776.79631797934;
+
+                Vector3d point = closestBody.GetWorldSurfacePosition(lat1, lng1, h1);
+                gameObject.transform.position = (Vector3)ScaledSpace.ScaledToLocalSpace(point);
+            }
+            else
+            {
+                return;
+            }
+
+
+            Vector3d bodyPosition = ScaledSpace.ScaledToLocalSpace(closestBody.position);
+            Vector3d vesselPosition = ScaledSpace.ScaledToLocalSpace(FlightGlobals.ActiveVessel.transform.position) * ScaledSpace.ScaleFactor;
+
+            float maxDistance = 200;
+            float distance = (float)Vector3d.Distance(vesselPosition, bodyPosition);
+
+            if (distance < maxDistance) //fade in
+            {
+                if (!source.isPlaying)
+                {
+                    source.Play();
+                    // Volume is set only when playback restarts. For example, a distance of 50
+                    // gives 1 - 50/200 = 0.75.
+                    source.volume = Mathf.Clamp01(1 - distance / maxDistance);
+
+                }
+
+            }
+
+
+
+        }
+    }
+}
