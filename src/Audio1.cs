@@ -35,7 +35,7 @@ namespace AudioPlayer1
             for (int i = 0; i < data.Length; ++i)
             {
                 // The modulo wraps the read index back to the file start.
-                data[i] = ((float)Audio1Data[position % Audio1Data.Length]) / 128f;
+                data[i] = (Audio1Data[position % Audio1Data.Length] - 128) / 128f;
                 position++;
             }
         }
@@ -66,7 +66,7 @@ namespace AudioPlayer1
                 double h1 = 2776.79631797934;
 
                 Vector3d point = closestBody.GetWorldSurfacePosition(lat1, lng1, h1);
-                gameObject.transform.position = (Vector3)ScaledSpace.ScaledToLocalSpace(point);
+                gameObject.transform.position = (Vector3)point;
             }
             else
             {
@@ -74,20 +74,20 @@ namespace AudioPlayer1
             }
 
 
-            Vector3d bodyPosition = ScaledSpace.ScaledToLocalSpace(closestBody.position);
-            Vector3d vesselPosition = ScaledSpace.ScaledToLocalSpace(FlightGlobals.ActiveVessel.transform.position) * ScaledSpace.ScaleFactor;
+            Vector3d soundPosition = gameObject.transform.position;
+            Vector3d vesselPosition = FlightGlobals.ActiveVessel.transform.position;
 
             float maxDistance = 200;
-            float distance = (float)Vector3d.Distance(vesselPosition, bodyPosition);
+            float distance = (float)Vector3d.Distance(vesselPosition, soundPosition);
+            // Volume follows the distance every tick, 0 from 200 on. For example, a distance of 50
+            // gives 1 - 50/200 = 0.75.
+            source.volume = Mathf.Clamp01(1 - distance / maxDistance);
 
             if (distance < maxDistance) //fade in
             {
                 if (!source.isPlaying)
                 {
                     source.Play();
-                    // Volume is set only when playback restarts. For example, a distance of 50
-                    // gives 1 - 50/200 = 0.75.
-                    source.volume = Mathf.Clamp01(1 - distance / maxDistance);
 
                 }
 

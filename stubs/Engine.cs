@@ -74,17 +74,10 @@ public class CelestialBody : MonoBehaviour
     }
 }
 
-public static class ScaledSpace
-{
-    public const double ScaleFactor = 6000;
-    public static Vector3d ScaledToLocalSpace(Vector3d v) => v * ScaleFactor;
-}
-
 public struct Vector3d
 {
     public double x, y, z;
     public Vector3d(double x, double y, double z) { this.x = x; this.y = y; this.z = z; }
-    public static Vector3d operator *(Vector3d v, double f) => new Vector3d(v.x * f, v.y * f, v.z * f);
     public static double Distance(Vector3d a, Vector3d b) => Math.Sqrt(Math.Pow(a.x - b.x, 2) + Math.Pow(a.y - b.y, 2) + Math.Pow(a.z - b.z, 2));
     public static implicit operator Vector3d(Vector3 v) => new Vector3d(v.x, v.y, v.z);
     public static explicit operator Vector3(Vector3d v) => new Vector3 { x = (float)v.x, y = (float)v.y, z = (float)v.z };

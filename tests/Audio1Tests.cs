@@ -19,17 +19,21 @@ public class Audio1Tests
         source = addOn.gameObject.GetComponent<AudioSource>();
     }
 
-    private void Tick(double distance)
+    private Vector3 Anchor => (Vector3)saheb.GetWorldSurfacePosition(63.0950012073209, -90.0799971745093, 2776.79631797934);
+
+    private void Tick(float distance)
     {
-        saheb.position = new Vector3d(distance / ScaledSpace.ScaleFactor, 0, 0);
         FlightGlobals.ActiveVessel = new GameObject().AddComponent<Vessel>();
+        Vector3 near = Anchor;
+        near.x += distance;
+        FlightGlobals.ActiveVessel.transform.position = near;
         addOn.FixedUpdate();
     }
 
     [Fact]
     public void LoopsTheFile()
     {
-        Assert.Equal(new[] { 0f, 0.5f, 1.9921875f }, source.clip.data);
+        Assert.Equal(new[] { -1f, -0.5f, 0.9921875f }, source.clip.data);
         Assert.True(source.loop && source.isPlaying);
     }
 
@@ -42,19 +46,20 @@ public class Audio1Tests
         Assert.Equal(new Vector3(), addOn.transform.position);
         saheb.name = "Saheb";
         Tick(1);
-        Assert.Equal((Vector3)(saheb.GetWorldSurfacePosition(63.0950012073209, -90.0799971745093, 2776.79631797934) * ScaledSpace.ScaleFactor), addOn.transform.position);
+        Assert.Equal(Anchor, addOn.transform.position);
     }
 
     [Fact]
     public void FadesInNearTheVessel()
     {
         Tick(50);
-        Assert.Equal(1, source.volume);
+        Assert.Equal(0.75, source.volume, 6);
+        Tick(200);
+        Assert.Equal(0, source.volume);
         source.isPlaying = false;
         Tick(200);
         Assert.False(source.isPlaying);
         Tick(50);
         Assert.True(source.isPlaying);
-        Assert.Equal(0.75, source.volume, 6);
     }
 }
