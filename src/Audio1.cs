@@ -48,24 +48,24 @@ namespace AudioPlayer1
         }
         public void FixedUpdate()
         {
-            CelestialBody closestBody = null;
+            CelestialBody saheb = null;
             // If several bodies share the name, the last one wins. If none matches, the method
             // returns early.
             foreach (CelestialBody body in FlightGlobals.Bodies)
             {
                 if (body.name == "Saheb")
                 {
-                    closestBody = body;
+                    saheb = body;
                 }
 
             }
-            if (closestBody != null)
+            if (saheb != null)
             {
                 double lat1 = 63.0950012073209;
                 double lng1 = -90.0799971745093;
                 double h1 = 2776.79631797934;
 
-                Vector3d point = closestBody.GetWorldSurfacePosition(lat1, lng1, h1);
+                Vector3d point = saheb.GetWorldSurfacePosition(lat1, lng1, h1);
                 gameObject.transform.position = (Vector3)point;
             }
             else
