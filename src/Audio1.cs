@@ -16,8 +16,8 @@ namespace AudioPlayer1
 
         public void Start()
         {
-            string debugFilePath = Path.Combine(KSPUtil.ApplicationRootPath, "Almajara/MiscConfigs/storyshenanigans/Gotoahmar.raw");
-            Audio1Data = File.ReadAllBytes(debugFilePath);
+            string soundFilePath = Path.Combine(KSPUtil.ApplicationRootPath, "Almajara/MiscConfigs/storyshenanigans/Gotoahmar.raw");
+            Audio1Data = File.ReadAllBytes(soundFilePath);
 
             // One byte is one mono sample, so the clip length in samples equals the file's byte
             // count. Because streaming is off, Unity fills the whole clip through OnAudioRead up
