@@ -61,11 +61,11 @@ namespace AudioPlayer1
             }
             if (saheb != null)
             {
-                double lat1 = 63.0950012073209;
-                double lng1 = -90.0799971745093;
-                double h1 = 2776.79631797934;
+                double latitude = 63.0950012073209;
+                double longitude = -90.0799971745093;
+                double altitude = 2776.79631797934;
 
-                Vector3d point = saheb.GetWorldSurfacePosition(lat1, lng1, h1);
+                Vector3d point = saheb.GetWorldSurfacePosition(latitude, longitude, altitude);
                 gameObject.transform.position = (Vector3)point;
             }
             else
