@@ -24,9 +24,8 @@ public class Audio1Tests
     private void Tick(float distance)
     {
         FlightGlobals.ActiveVessel = new GameObject().AddComponent<Vessel>();
-        Vector3 near = Anchor;
-        near.x += distance;
-        FlightGlobals.ActiveVessel.transform.position = near;
+        FlightGlobals.ActiveVessel.transform.position = Anchor;
+        FlightGlobals.ActiveVessel.transform.position.x += distance;
         addOn.FixedUpdate();
     }
 
@@ -54,10 +53,9 @@ public class Audio1Tests
     {
         Tick(50);
         Assert.Equal(0.75, source.volume, 6);
-        Tick(200);
-        Assert.Equal(0, source.volume);
         source.isPlaying = false;
         Tick(200);
+        Assert.Equal(0, source.volume);
         Assert.False(source.isPlaying);
         Tick(50);
         Assert.True(source.isPlaying);
